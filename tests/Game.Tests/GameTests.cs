@@ -10,6 +10,7 @@ using Xunit;
 /// </summary>
 public class GameTests
 {
+	static readonly string[] hud = { "TimerPanel", "LevelObjectivePanel", "Zoom Panel", "Shoot Panel" };
 	readonly StringWriter output = new StringWriter();
 
 	public GameTests ()
@@ -98,7 +99,7 @@ public class GameTests
 		Assert.True(Find<Camera>("GunView").enabled);
 		Assert.False(Find<Camera>("ObjectiveCamera").enabled);
 		Assert.False(Find<UIPanel>("PreLevelGUI").enabled);
-		Assert.All(new[] { "TimerPanel", "LevelObjectivePanel", "Zoom Panel", "Shoot Panel" }, panel => Assert.True(Find<UIPanel>(panel).enabled));
+		Assert.All(hud, panel => Assert.True(Find<UIPanel>(panel).enabled));
 		Assert.False(Find<Collider>("StartLevel").enabled);
 		Run("wait 0.4");
 		Assert.False(Game.levelStarted);
@@ -207,7 +208,7 @@ public class GameTests
 		Assert.False(Game.win);
 		played += Run("wait 0.5", "wait 1");
 		Assert.True(Game.win);
-		Assert.All(new[] { "TimerPanel", "LevelObjectivePanel", "Zoom Panel", "Shoot Panel" }, panel => Assert.False(Find<UIPanel>(panel).enabled));
+		Assert.All(hud, panel => Assert.False(Find<UIPanel>(panel).enabled));
 		Assert.False(Find<Collider>("RetryLevel2").enabled);
 		float seconds = Mathf.Round(Game.timer);
 		Assert.Equal("You killed 3 targets with " + seconds + " seconds left: " + seconds * 3 * 2 + " points.", Find<UILabel>("LevelWinDescription").text);
@@ -233,7 +234,7 @@ public class GameTests
 		Assert.False(Game.lose);
 		played += Run("wait 1");
 		Assert.True(Game.lose);
-		Assert.All(new[] { "TimerPanel", "LevelObjectivePanel", "Zoom Panel", "Shoot Panel" }, panel => Assert.False(Find<UIPanel>(panel).enabled));
+		Assert.All(hud, panel => Assert.False(Find<UIPanel>(panel).enabled));
 		Assert.False(Find<Collider>("NextLevel").enabled);
 		Assert.True(Find<UIPanel>("LevelLoseGUI").enabled);
 		Assert.False(Screen.lockCursor);
