@@ -38,7 +38,10 @@ public static class Play
 		{
 			case "click": Engine.input = () => Click(word[1]); break;
 			case "tap": Engine.tap = new Vector2(Number(word[1]), Number(word[2])); break;
-			case "key": Engine.keys.Add(Enum.Parse<KeyCode>(word[1])); break;
+			case "key":
+				if (Enum.TryParse(word[1], out KeyCode key)) Engine.keys.Add(key);
+				else Console.WriteLine("no key " + word[1]);
+				break;
 			case "pinch":
 				// Finger one stays still; finger two moves so that the gap goes from FROM to TO.
 				Engine.touches = new[] { new Touch(), new Touch { position = new Vector2(Number(word[2]), 0), deltaPosition = new Vector2(Number(word[2]) - Number(word[1]), 0) } };
