@@ -75,7 +75,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
 	}
 
 	public static class Physics
@@ -96,7 +95,7 @@ namespace UnityEngine
 					float at = along - System.MathF.Sqrt(r * r - miss);
 					if (at < 0 || at > distance) continue;
 					distance = at;
-					hitInfo = new RaycastHit { collider = collider, point = origin + direction * at };
+					hitInfo = new RaycastHit { collider = collider };
 				}
 			return hitInfo.collider != null;
 		}
