@@ -97,7 +97,7 @@ public class AnimalController : MonoBehaviour {
 			animation.CrossFade(hitAnimation, 0.3f);
 			Invoke("Kill", 0.1f); //Kills Animal
 		}else{
-			spooked = true; //Scare animal.
+			spook = true; //Scare animal.
 		}
 	}
 	

@@ -16,8 +16,8 @@ public class LookAtCameraBehaviour : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Camera.current == null) return;
+        if (Camera.main == null) return;
         // Using its own height keeps the object upright, turning only around the vertical axis.
-        transform.LookAt(new Vector3(Camera.current.transform.position.x, transform.position.y, Camera.current.transform.position.z));
+        transform.LookAt(new Vector3(Camera.main.transform.position.x, transform.position.y, Camera.main.transform.position.z));
     }
 }

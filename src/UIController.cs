@@ -178,9 +178,10 @@ public class UIController : MonoBehaviour
 		Screen.lockCursor = false;
 		
 		objectiveCamera.transform.LookAt(objectiveTarget.transform);
-		// OnGUI can run several times per frame, once per GUI event, so this drift is applied per
-		// event.
-		objectiveCamera.transform.Translate(Vector3.right*(Time.deltaTime/3));
+		// OnGUI can run several times per frame, once per GUI event, so the drift waits for the
+		// frame's one repaint.
+		if (Event.current.type == EventType.Repaint)
+			objectiveCamera.transform.Translate(Vector3.right*(Time.deltaTime/3));
 	}
 	
 	void Started()

@@ -126,9 +126,11 @@ public static class Play
 		string target = targets[level - 1];
 		Camera fps = Make("FPSCamera", eye).AddComponent<Camera>();
 		fps.enabled = false;
+		fps.gameObject.tag = "MainCamera";
 		Make("GunView", eye).AddComponent<Camera>().enabled = false;
 		GameObject objectiveCamera = Make("ObjectiveCamera", new Vector3(0, 3, 20));
 		objectiveCamera.AddComponent<Camera>();
+		objectiveCamera.tag = "MainCamera";
 
 		GameController game = Make("GameController").AddComponent<GameController>();
 		game.targetName = target;

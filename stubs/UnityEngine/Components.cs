@@ -6,8 +6,8 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		/// <summary>The last enabled camera of the previous frame.</summary>
-		public static Camera current;
+		/// <summary>The first enabled camera tagged "MainCamera".</summary>
+		public static Camera main => Engine.objects.Find(go => go.tag == "MainCamera" && go.camera && go.camera.enabled)?.camera;
 		public float fieldOfView = 60;
 		public int pixelWidth => Screen.width;
 		public int pixelHeight => Screen.height;

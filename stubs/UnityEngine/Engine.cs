@@ -69,10 +69,6 @@ namespace UnityEngine
 				Send(b, "OnGUI");
 			}
 			if (selected) selected.SendMessage("OnDrawGizmosSelected");
-			Camera.current = null;
-			foreach (GameObject go in objects)
-				foreach (Component c in go.components)
-					if (c is Camera camera && camera.enabled) Camera.current = camera;
 			foreach (Object o in doomed)
 			{
 				if (o is GameObject go) go.Remove();

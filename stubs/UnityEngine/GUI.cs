@@ -18,6 +18,15 @@ namespace UnityEngine
 
 	public enum ScaleMode { StretchToFill }
 
+	public enum EventType { Repaint }
+
+	/// <summary>Each frame's one OnGUI pass is its repaint; there are no other GUI events.</summary>
+	public class Event
+	{
+		public static readonly Event current = new Event();
+		public EventType type => EventType.Repaint;
+	}
+
 	public static class GUI
 	{
 		public delegate void WindowFunction(int id);

@@ -116,8 +116,10 @@ public class GameTests
 	[Fact]
 	public void AnimalsLoopTheRouteRunWhenHurtAndDieOnTheLethalHit ()
 	{
-		Level(3);
-		Run("click StartLevel");
+		Run("click LoadLevelSelect", "click SelectLevel3");
+		AnimalController elephant = Find<AnimalController>("elephant1");
+		elephant.maxHp = 3;
+		Run("wait 0.1", "click StartLevel");
 		Transform walker = GameObject.Find("elephant3").transform;
 		Vector3[] corners = Enumerable.Range(0, 4).Select(i => GameObject.Find("Waypoint" + i).transform.position).ToArray();
 		var visits = new List<int>();
@@ -129,14 +131,16 @@ public class GameTests
 		}
 		Assert.Equal(new[] { 0, 1, 2, 3, 0 }, visits);
 
-		AnimalController elephant = Find<AnimalController>("elephant1");
 		Animation clip = Find<Animation>("elephant1");
-		elephant.Hit(1);
-		Run("wait 0.1");
-		Assert.True(elephant.spooked);
-		Assert.Equal("run", clip.playing);
-		Run("wait 7.1");
-		Assert.False(elephant.spooked);
+		for (int scare = 0; scare < 2; scare++)
+		{
+			elephant.Hit(1);
+			Run("wait 1");
+			Assert.True(elephant.spooked);
+			Assert.Equal("run", clip.playing);
+			Run("wait 6.1");
+			Assert.False(elephant.spooked);
+		}
 		elephant.Hit(1);
 		Assert.Equal("hit", clip.playing);
 		Run("wait 0.2");
@@ -386,7 +390,7 @@ public class GameTests
 		Transform sign = GameObject.Find("Signpost").transform;
 		Assert.True(((GameObject.Find("Player").transform.position - sign.position).normalized - sign.forward).magnitude < 0.01f);
 		Transform billboard = GameObject.Find("Billboard").transform;
-		Vector3 camera = Camera.current.transform.position - billboard.position;
+		Vector3 camera = Camera.main.transform.position - billboard.position;
 		camera.y = 0;
 		Assert.True((camera.normalized - billboard.forward).magnitude < 0.01f);
 		Assert.InRange(GameObject.Find("Windmill").transform.rotation.eulerAngles.y, 95, 97);
