@@ -28,9 +28,9 @@ public class UIController : MonoBehaviour
 		PlayerPrefs.SetInt("end", 0);
 		// Each lookup needs an object with this exact name and component, or the chained call
 		// throws a NullReferenceException.
-		game = GameObject.Find("GameController").GetComponent(typeof(GameController)) as GameController;
-		gunHandle = GameObject.Find("Player").GetComponent(typeof(GunHanddle)) as GunHanddle;
-		FPSCamera = GameObject.Find("FPSCamera").GetComponent(typeof(Camera)) as Camera;
+		game = GameObject.Find("GameController").GetComponent<GameController>();
+		gunHandle = GameObject.Find("Player").GetComponent<GunHanddle>();
+		FPSCamera = GameObject.Find("FPSCamera").GetComponent<Camera>();
 		fieldOfView = FPSCamera.fieldOfView;
 	}
 
