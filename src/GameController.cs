@@ -170,7 +170,7 @@ public class GameController : MonoBehaviour {
 		description = description.Replace("{num_kills}", targetAmount.ToString());
 		// Points are round(timer) × kills × 2, e.g. 37.4 s left and 5 kills gives 37 × 5 × 2 =
 		// 370.
-		description = description.Replace("{point_value}", (Mathf.Round(timer) * targetAmount * 2.0f).ToString()).ToString();
+		description = description.Replace("{point_value}", (Mathf.Round(timer) * targetAmount * 2.0f).ToString());
 		
 		GameObject.Find("LevelWinDescription").GetComponent<UILabel>().text = description;
 		
